@@ -328,7 +328,7 @@ namespace Test_Forms_Application
 							rooms = rooms + "Dice Rooms" + ", ";
 						if (i2%524288 >= 262144)
 							rooms = rooms + "Black Markets" + ", ";
-						rooms = rooms.Substring(0, rooms.Length - 2);
+						rooms = rooms.Substring(0, rooms.Length - 2) + "\r\n\r\n";
 					}
 				}
 			}
@@ -568,17 +568,17 @@ namespace Test_Forms_Application
 							rooms = rooms + "Dice Rooms" + ", ";
 						if (i2%524288 >= 262144)
 							rooms = rooms + "Black Markets" + ", ";
-						rooms = rooms.Substring(0, rooms.Length - 2);
+						rooms = rooms.Substring(0, rooms.Length - 2) + "\r\n\r\n";
 					}
 				}
 			}
 			else
 			{
-				character = "ERROR\r\n\r\n";
+				character = "Error\r\n\r\n";
 				isValid = false;
 			}
 		}
-		private string ReliteralizeString(string str) //str has escape sequences that we need to unravel.
+		public string ReliteralizeString(string str) //str has escape sequences that we need to unravel.
 		{
 			string returnStr = "";
 			int i, j = 1;
@@ -1006,7 +1006,7 @@ namespace Test_Forms_Application
 			return str.Substring(0, str.IndexOf(':'));
 		}
 
-		private int HexStringToInt(string s) //Converts a given hexadecimal string into an integer.
+		public int HexStringToInt(string s) //Converts a given hexadecimal string into an integer.
 		{
 			int total;
 			int powerOf16 = 1;
@@ -1085,7 +1085,7 @@ namespace Test_Forms_Application
 			}
 			return total;
 		}
-		private int ThirtyTwoStringToInt(string s) //Converts a given base 32 string into an integer.
+		public int ThirtyTwoStringToInt(string s) //Converts a given base 32 string into an integer.
 		{
 			int total;
 			int powerOf32 = 1;
