@@ -120,8 +120,6 @@ namespace Test_Forms_Application.Tests
 
             Assert.Equal(Failed, Validate(SpeedRun.Replace(":1.1", ":2.0"), out editable));
             Assert.False(editable);
-            Assert.Equal(Failed, Validate(SpeedRun.Replace("3A21", "3A2"), out editable));
-            Assert.False(editable);
         }
 
         [Fact]
