@@ -396,6 +396,8 @@ namespace Test_Forms_Application
 		
 		void listBox1_SelectedIndexChanged(object sender, EventArgs e)
 		{
+			if (listBox1.SelectedItem == null)
+				return;
 			int i = 0;
             if (i < dataArray.Length)
 			{

@@ -390,6 +390,10 @@ namespace Test_Forms_Application
 
         private void listBox1_SelectedIndexChanged(object sender, EventArgs e)
         {
+            if (listBox1.SelectedItem == null)
+            {
+                return;
+            }
             ChallengeData data;
             int i;
             for (i = 0; i < dataArray.Length; i++)
