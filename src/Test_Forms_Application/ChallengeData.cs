@@ -24,23 +24,22 @@ namespace Test_Forms_Application
 		public string rooms;
 		public ChallengeData(string v)
 		{
-			string nullstring = "";
-			rooms = nullstring;
-			cursesRemoved = nullstring;
-			curses = nullstring;
-			trinkets = nullstring;
-			pocketItems = nullstring;
-			hearts = nullstring;
-			affectedStats = nullstring;
-			listOfItems = nullstring;
-			goal = nullstring;
-			character = nullstring;
-			desc = nullstring;
-			author = nullstring;
-			formattedName = nullstring;
-			name = nullstring;
+			rooms = "";
+			cursesRemoved = "";
+			curses = "";
+			trinkets = "";
+			pocketItems = "";
+			hearts = "";
+			affectedStats = "";
+			listOfItems = "";
+			goal = "";
+			character = "";
+			desc = "";
+			author = "";
+			formattedName = "";
+			name = "";
 			isValid = true;
-			if (v == nullstring)
+			if (v == "")
 			{
 				version = "1.0";
 				versionText = "Generated in The Binding of Isaac Challenge Creator version 1.0";
@@ -55,20 +54,17 @@ namespace Test_Forms_Application
 		{
 			string s = ReliteralizeString(input);
 			name = s;
-			string newl = "\r\n";
-			formattedName = "Challenge Name: " + s + newl + newl;
+			formattedName = "Challenge Name: " + s + "\r\n\r\n";
 		}
 		public void inputAuthor(string input)
 		{
-			string newl = "\r\n";
-			author = "Author: " + ReliteralizeString(input) + newl + newl;
+			author = "Author: " + ReliteralizeString(input) + "\r\n\r\n";
 		}
 		public void inputDesc(string input)
 		{
 			if (input != "")
 			{
-				string newl = "\r\n";
-				desc = "Challenge Description:\r\n" + ReliteralizeString(input) + newl + newl;
+				desc = "Challenge Description:\r\n" + ReliteralizeString(input) + "\r\n\r\n";
 			}
 		}
 		public void inputItems(string input)
@@ -100,8 +96,7 @@ namespace Test_Forms_Application
 						numbs = numbs + ch;
 					}
 				}
-				string newl = "\r\n";
-				listOfItems = listOfItems.Substring(0, listOfItems.Length - 2) + newl + newl;
+				listOfItems = listOfItems.Substring(0, listOfItems.Length - 2) + "\r\n\r\n";
 			}
 		}
 		public void inputHex(string input)
@@ -146,8 +141,7 @@ namespace Test_Forms_Application
 							affectedStats = affectedStats + "Tears are decreased" + ", ";
 						if (i%16 >= 8)
 							affectedStats = affectedStats + "Tears are disabled" + ", ";
-						string newl = "\r\n";
-						affectedStats = affectedStats.Substring(0, affectedStats.Length - 2) + newl + newl;
+						affectedStats = affectedStats.Substring(0, affectedStats.Length - 2) + "\r\n\r\n";
 					}
 					int i3 = ThirtyTwoStringToInt(""+input[2]);
 					int i4 = ThirtyTwoStringToInt(""+input[3]);
@@ -164,10 +158,8 @@ namespace Test_Forms_Application
 						}
 						if (i4 != 0)
 							hearts = hearts + i4 + " black hearts";
-						string newl = "\r\n";
-						hearts = hearts + newl + newl;
+						hearts = hearts + "\r\n\r\n";
 					}
-					string up = "Starting Pocket Items: ";
 					string[] internalItemPool1 = new string[70]
 						{"No Item", "Random Tarot Card", "00 The Fool", "01 The Magician", "02 The High Priestess", "03 The Empress", "04 The Emperor", "05 The Hierophant", "06 The Lovers", "07 The Chariot",
 							"08 Justice", "09 The Hermit", "10 Wheel of Fortune", "11 Strength", "12 The Hanged Man", "13 Death", "14 Temperance", "15 The Devil", "16 The Tower", "17 The Stars",
@@ -180,7 +172,7 @@ namespace Test_Forms_Application
 					int b = HexStringToInt(input.Substring(6, 2));
 					if (a != 0 || b != 0)
 					{
-						string ut = up;
+						string ut = "Starting Pocket Items: ";
 						pocketItems = ut;
 						if (a != 0)
 						{
@@ -191,10 +183,8 @@ namespace Test_Forms_Application
 						}
 						if (b != 0)
 							pocketItems = pocketItems + internalItemPool1[b];
-						string newl = "\r\n";
-						pocketItems = pocketItems + newl + newl;
+						pocketItems = pocketItems + "\r\n\r\n";
 					}
-					string tp = "Starting Trinkets: ";
 					string[] internalItemPool2 = new string[61]
 						{"No Trinket", "Swallowed Penny", "Petrified Poop", "AAA Battery", "Broken Remote", "Purple Heart", "Broken Magnet", "Rosary Bead", "Cartridge", "Pulse Worm",
 							"Wiggle Worm", "Ring Worm", "Flat Worm", "Store Credit", "Callus", "Lucky Rock", "Mom's Toenail", "Black Lipstick", "Bible Tract", "Paper Clip",
@@ -207,7 +197,7 @@ namespace Test_Forms_Application
 					int d = HexStringToInt(input.Substring(10, 2));
 					if (c != 0 || d != 0)
 					{
-						string ut = tp;
+						string ut = "Starting Trinkets: ";
 						trinkets = ut;
 						if (c != 0)
 						{
@@ -218,8 +208,7 @@ namespace Test_Forms_Application
 						}
 						if (d != 0)
 							trinkets = trinkets + internalItemPool2[d];
-						string newl = "\r\n";
-						trinkets = trinkets + newl + newl;
+						trinkets = trinkets + "\r\n\r\n";
 					}
 					switch(HexStringToInt(""+input[12]))
 					{
@@ -253,8 +242,7 @@ namespace Test_Forms_Application
 						curses = "";
 					else
 					{
-						string newl = "\r\n";
-						curses = curses.Substring(0, curses.Length - 2) + newl + newl;
+						curses = curses.Substring(0, curses.Length - 2) + "\r\n\r\n";
 					}
 					int i7 = HexStringToInt(input.Substring(13, 2));
 					string removedCurses = "Removed Curses: ";
@@ -278,8 +266,7 @@ namespace Test_Forms_Application
 						cursesRemoved = "";
 					else
 					{
-						string newl = "\r\n";
-						cursesRemoved = cursesRemoved.Substring(0, cursesRemoved.Length - 2) + newl + newl;
+						cursesRemoved = cursesRemoved.Substring(0, cursesRemoved.Length - 2) + "\r\n\r\n";
 					}
 					int i2 = HexStringToInt(input.Substring(15, 5));
 					if (i2 == 0)
@@ -372,8 +359,7 @@ namespace Test_Forms_Application
 							affectedStats = affectedStats + "Tears are decreased" + ", ";
 						if (i%16 >= 8)
 							affectedStats = affectedStats + "Tears are disabled" + ", ";
-						string newl = "\r\n";
-						affectedStats = affectedStats.Substring(0, affectedStats.Length - 2) + newl + newl;
+						affectedStats = affectedStats.Substring(0, affectedStats.Length - 2) + "\r\n\r\n";
 					}
 					int i3 = ThirtyTwoStringToInt(""+input[2]);
 					int i4 = ThirtyTwoStringToInt(""+input[3]);
@@ -390,10 +376,8 @@ namespace Test_Forms_Application
 						}
 						if (i4 != 0)
 							hearts = hearts + i4 + " black hearts";
-						string newl = "\r\n";
-						hearts = hearts + newl + newl;
+						hearts = hearts + "\r\n\r\n";
 					}
-					string up = "Starting Pocket Items: ";
 					string[] internalItemPool1 = new string[70]
 						{"No Item", "Random Tarot Card", "00 The Fool", "01 The Magician", "02 The High Priestess", "03 The Empress", "04 The Emperor", "05 The Hierophant", "06 The Lovers", "07 The Chariot",
 							"08 Justice", "09 The Hermit", "10 Wheel of Fortune", "11 Strength", "12 The Hanged Man", "13 Death", "14 Temperance", "15 The Devil", "16 The Tower", "17 The Stars",
@@ -406,7 +390,7 @@ namespace Test_Forms_Application
 					int b = HexStringToInt(input.Substring(6, 2));
 					if (a != 0 || b != 0)
 					{
-						string ut = up;
+						string ut = "Starting Pocket Items: ";
 						pocketItems = ut;
 						if (a != 0)
 						{
@@ -417,10 +401,8 @@ namespace Test_Forms_Application
 						}
 						if (b != 0)
 							pocketItems = pocketItems + internalItemPool1[b];
-						string newl = "\r\n";
-						pocketItems = pocketItems + newl + newl;
+						pocketItems = pocketItems + "\r\n\r\n";
 					}
-					string tp = "Starting Trinkets: ";
 					string[] internalItemPool2 = new string[61]
 						{"No Trinket", "Swallowed Penny", "Petrified Poop", "AAA Battery", "Broken Remote", "Purple Heart", "Broken Magnet", "Rosary Bead", "Cartridge", "Pulse Worm",
 							"Wiggle Worm", "Ring Worm", "Flat Worm", "Store Credit", "Callus", "Lucky Rock", "Mom's Toenail", "Black Lipstick", "Bible Tract", "Paper Clip",
@@ -433,7 +415,7 @@ namespace Test_Forms_Application
 					int d = HexStringToInt(input.Substring(10, 2));
 					if (c != 0 || d != 0)
 					{
-						string ut = tp;
+						string ut = "Starting Trinkets: ";
 						trinkets = ut;
 						if (c != 0)
 						{
@@ -444,8 +426,7 @@ namespace Test_Forms_Application
 						}
 						if (d != 0)
 							trinkets = trinkets + internalItemPool2[d];
-						string newl = "\r\n";
-						trinkets = trinkets + newl + newl;
+						trinkets = trinkets + "\r\n\r\n";
 					}
 					switch(HexStringToInt(""+input[12]))
 					{
@@ -487,8 +468,7 @@ namespace Test_Forms_Application
 						curses = "";
 					else
 					{
-						string newl = "\r\n";
-						curses = curses.Substring(0, curses.Length - 2) + newl + newl;
+						curses = curses.Substring(0, curses.Length - 2) + "\r\n\r\n";
 					}
 					int i7 = HexStringToInt(input.Substring(13, 3));
 					string removedCurses = "Removed Curses: ";
@@ -518,8 +498,7 @@ namespace Test_Forms_Application
 						cursesRemoved = "";
 					else
 					{
-						string newl = "\r\n";
-						cursesRemoved = cursesRemoved.Substring(0, cursesRemoved.Length - 2) + newl + newl;
+						cursesRemoved = cursesRemoved.Substring(0, cursesRemoved.Length - 2) + "\r\n\r\n";
 					}
 					int i2 = HexStringToInt(input.Substring(16, 5));
 					if (i2 == 0)
@@ -973,12 +952,11 @@ namespace Test_Forms_Application
 			int i = 0;
 			string next;
 			int pos;
-			for (i=0; i<341; i++)
+			for (i=0; i<nameAtIDArray.Length; i++)
 			{
 				next = nameAtIDArray[i];
 				if (next.Substring(0, next.IndexOf(':')) == s)
 				{
-					next = nameAtIDArray[i];
 					pos = next.IndexOf(':') + 1; //remove ID and colon.
 					return next.Substring(pos, next.IndexOf('@') - pos); //remove filter code and at symbol.
 				}
