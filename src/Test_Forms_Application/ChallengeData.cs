@@ -143,24 +143,24 @@ namespace Test_Forms_Application
 							affectedStats = affectedStats + "Tears are disabled" + ", ";
 						affectedStats = affectedStats.Substring(0, affectedStats.Length - 2) + "\r\n\r\n";
 					}
-					int i3 = ThirtyTwoStringToInt(""+input[2]);
-					int i4 = ThirtyTwoStringToInt(""+input[3]);
-					if (i3 != 0 || i4 != 0)
+					int blueHearts = ThirtyTwoStringToInt(""+input[2]);
+					int blackHearts = ThirtyTwoStringToInt(""+input[3]);
+					if (blueHearts != 0 || blackHearts != 0)
 					{
 						string hrts = "Extra Hearts: ";
 						hearts = hrts;
-						if (i3 != 0)
+						if (blueHearts != 0)
 						{
-							hrts = hrts + i3 + " blue hearts";
+							hrts = hrts + blueHearts + " blue hearts";
 							hearts = hrts;
-							if (i4 != 0)
+							if (blackHearts != 0)
 								hearts = hrts + " and ";
 						}
-						if (i4 != 0)
-							hearts = hearts + i4 + " black hearts";
+						if (blackHearts != 0)
+							hearts = hearts + blackHearts + " black hearts";
 						hearts = hearts + "\r\n\r\n";
 					}
-					string[] internalItemPool1 = new string[70]
+					string[] pocketItemNames = new string[70]
 						{"No Item", "Random Tarot Card", "00 The Fool", "01 The Magician", "02 The High Priestess", "03 The Empress", "04 The Emperor", "05 The Hierophant", "06 The Lovers", "07 The Chariot",
 							"08 Justice", "09 The Hermit", "10 Wheel of Fortune", "11 Strength", "12 The Hanged Man", "13 Death", "14 Temperance", "15 The Devil", "16 The Tower", "17 The Stars",
 							"18 The Moon", "19 The Sun", "20 Judgement", "21 The World", "Two of Clubs", "Two of Diamonds", "Two of Spades", "Two of Hearts", "Joker", "Hagalaz (Destruction)",
@@ -168,24 +168,24 @@ namespace Test_Forms_Application
 							"A Card Against Humanity", "Suicide King", "Bad Gas", "Bad Trip", "Balls of Steel", "Bombs are Key", "Explosive Diarrhea", "Full Health", "Health Down", "Health Up",
 							"I Found Pills", "Puberty", "Pretty Fly", "Range Down", "Range Up", "Speed Down", "Speed Up", "Tears Down", "Tears Up", "Luck Down",
 							"Luck Up", "Telepills", "48 Hour Energy!", "Hematemesis", "Paralysis", "I can see forever!", "Pheromones", "Amnesia", "Lemon Party", "R U A Wizard?"};
-					int a = HexStringToInt(input.Substring(4, 2));
-					int b = HexStringToInt(input.Substring(6, 2));
-					if (a != 0 || b != 0)
+					int firstPocketItem = HexStringToInt(input.Substring(4, 2));
+					int secondPocketItem = HexStringToInt(input.Substring(6, 2));
+					if (firstPocketItem != 0 || secondPocketItem != 0)
 					{
 						string ut = "Starting Pocket Items: ";
 						pocketItems = ut;
-						if (a != 0)
+						if (firstPocketItem != 0)
 						{
-							ut = ut + internalItemPool1[a];
+							ut = ut + pocketItemNames[firstPocketItem];
 							pocketItems = ut;
-							if (b != 0)
+							if (secondPocketItem != 0)
 								pocketItems = ut + " and ";
 						}
-						if (b != 0)
-							pocketItems = pocketItems + internalItemPool1[b];
+						if (secondPocketItem != 0)
+							pocketItems = pocketItems + pocketItemNames[secondPocketItem];
 						pocketItems = pocketItems + "\r\n\r\n";
 					}
-					string[] internalItemPool2 = new string[61]
+					string[] trinketNames = new string[61]
 						{"No Trinket", "Swallowed Penny", "Petrified Poop", "AAA Battery", "Broken Remote", "Purple Heart", "Broken Magnet", "Rosary Bead", "Cartridge", "Pulse Worm",
 							"Wiggle Worm", "Ring Worm", "Flat Worm", "Store Credit", "Callus", "Lucky Rock", "Mom's Toenail", "Black Lipstick", "Bible Tract", "Paper Clip",
 							"Monkey Paw", "Mysterious Paper", "Daemon's Tail", "Missing Poster", "Butt Penny", "Mysterious Candy", "Hook Worm", "Whip Worm", "Broken Ankh", "Fish Head",
@@ -193,21 +193,21 @@ namespace Test_Forms_Application
 							"Red Patch", "Match Stick", "Lucky Toe", "Cursed Skull", "Safety Cap", "Ace of Spades", "Isaac's Fork", "A Missing Page", "Bloody Penny", "Burnt Penny",
 							"Flat Penny", "Counterfeit Penny", "Tick", "Isaac's Head", "Maggy's Faith", "Judas' Tongue", "???'s Soul", "Samson's Lock", "Cain's Eye", "Eve's Bird Foot",
 							"The Left Hand"};
-					int c = HexStringToInt(input.Substring(8, 2));
-					int d = HexStringToInt(input.Substring(10, 2));
-					if (c != 0 || d != 0)
+					int firstTrinket = HexStringToInt(input.Substring(8, 2));
+					int secondTrinket = HexStringToInt(input.Substring(10, 2));
+					if (firstTrinket != 0 || secondTrinket != 0)
 					{
 						string ut = "Starting Trinkets: ";
 						trinkets = ut;
-						if (c != 0)
+						if (firstTrinket != 0)
 						{
-							ut = ut + internalItemPool2[c];
+							ut = ut + trinketNames[firstTrinket];
 							trinkets = ut;
-							if (d != 0)
+							if (secondTrinket != 0)
 								trinkets = ut + " and ";
 						}
-						if (d != 0)
-							trinkets = trinkets + internalItemPool2[d];
+						if (secondTrinket != 0)
+							trinkets = trinkets + trinketNames[secondTrinket];
 						trinkets = trinkets + "\r\n\r\n";
 					}
 					switch(HexStringToInt(""+input[12]))
@@ -361,24 +361,24 @@ namespace Test_Forms_Application
 							affectedStats = affectedStats + "Tears are disabled" + ", ";
 						affectedStats = affectedStats.Substring(0, affectedStats.Length - 2) + "\r\n\r\n";
 					}
-					int i3 = ThirtyTwoStringToInt(""+input[2]);
-					int i4 = ThirtyTwoStringToInt(""+input[3]);
-					if (i3 != 0 || i4 != 0)
+					int blueHearts = ThirtyTwoStringToInt(""+input[2]);
+					int blackHearts = ThirtyTwoStringToInt(""+input[3]);
+					if (blueHearts != 0 || blackHearts != 0)
 					{
 						string hrts = "Extra Hearts: ";
 						hearts = hrts;
-						if (i3 != 0)
+						if (blueHearts != 0)
 						{
-							hrts = hrts + i3 + " blue hearts";
+							hrts = hrts + blueHearts + " blue hearts";
 							hearts = hrts;
-							if (i4 != 0)
+							if (blackHearts != 0)
 								hearts = hrts + " and ";
 						}
-						if (i4 != 0)
-							hearts = hearts + i4 + " black hearts";
+						if (blackHearts != 0)
+							hearts = hearts + blackHearts + " black hearts";
 						hearts = hearts + "\r\n\r\n";
 					}
-					string[] internalItemPool1 = new string[70]
+					string[] pocketItemNames = new string[70]
 						{"No Item", "Random Tarot Card", "00 The Fool", "01 The Magician", "02 The High Priestess", "03 The Empress", "04 The Emperor", "05 The Hierophant", "06 The Lovers", "07 The Chariot",
 							"08 Justice", "09 The Hermit", "10 Wheel of Fortune", "11 Strength", "12 The Hanged Man", "13 Death", "14 Temperance", "15 The Devil", "16 The Tower", "17 The Stars",
 							"18 The Moon", "19 The Sun", "20 Judgement", "21 The World", "Two of Clubs", "Two of Diamonds", "Two of Spades", "Two of Hearts", "Joker", "Hagalaz (Destruction)",
@@ -386,24 +386,24 @@ namespace Test_Forms_Application
 							"A Card Against Humanity", "Suicide King", "Bad Gas", "Bad Trip", "Balls of Steel", "Bombs are Key", "Explosive Diarrhea", "Full Health", "Health Down", "Health Up",
 							"I Found Pills", "Puberty", "Pretty Fly", "Range Down", "Range Up", "Speed Down", "Speed Up", "Tears Down", "Tears Up", "Luck Down",
 							"Luck Up", "Telepills", "48 Hour Energy!", "Hematemesis", "Paralysis", "I can see forever!", "Pheromones", "Amnesia", "Lemon Party", "R U A Wizard?"};
-					int a = HexStringToInt(input.Substring(4, 2));
-					int b = HexStringToInt(input.Substring(6, 2));
-					if (a != 0 || b != 0)
+					int firstPocketItem = HexStringToInt(input.Substring(4, 2));
+					int secondPocketItem = HexStringToInt(input.Substring(6, 2));
+					if (firstPocketItem != 0 || secondPocketItem != 0)
 					{
 						string ut = "Starting Pocket Items: ";
 						pocketItems = ut;
-						if (a != 0)
+						if (firstPocketItem != 0)
 						{
-							ut = ut + internalItemPool1[a];
+							ut = ut + pocketItemNames[firstPocketItem];
 							pocketItems = ut;
-							if (b != 0)
+							if (secondPocketItem != 0)
 								pocketItems = ut + " and ";
 						}
-						if (b != 0)
-							pocketItems = pocketItems + internalItemPool1[b];
+						if (secondPocketItem != 0)
+							pocketItems = pocketItems + pocketItemNames[secondPocketItem];
 						pocketItems = pocketItems + "\r\n\r\n";
 					}
-					string[] internalItemPool2 = new string[61]
+					string[] trinketNames = new string[61]
 						{"No Trinket", "Swallowed Penny", "Petrified Poop", "AAA Battery", "Broken Remote", "Purple Heart", "Broken Magnet", "Rosary Bead", "Cartridge", "Pulse Worm",
 							"Wiggle Worm", "Ring Worm", "Flat Worm", "Store Credit", "Callus", "Lucky Rock", "Mom's Toenail", "Black Lipstick", "Bible Tract", "Paper Clip",
 							"Monkey Paw", "Mysterious Paper", "Daemon's Tail", "Missing Poster", "Butt Penny", "Mysterious Candy", "Hook Worm", "Whip Worm", "Broken Ankh", "Fish Head",
@@ -411,21 +411,21 @@ namespace Test_Forms_Application
 							"Red Patch", "Match Stick", "Lucky Toe", "Cursed Skull", "Safety Cap", "Ace of Spades", "Isaac's Fork", "A Missing Page", "Bloody Penny", "Burnt Penny",
 							"Flat Penny", "Counterfeit Penny", "Tick", "Isaac's Head", "Maggy's Faith", "Judas' Tongue", "???'s Soul", "Samson's Lock", "Cain's Eye", "Eve's Bird Foot",
 							"The Left Hand"};
-					int c = HexStringToInt(input.Substring(8, 2));
-					int d = HexStringToInt(input.Substring(10, 2));
-					if (c != 0 || d != 0)
+					int firstTrinket = HexStringToInt(input.Substring(8, 2));
+					int secondTrinket = HexStringToInt(input.Substring(10, 2));
+					if (firstTrinket != 0 || secondTrinket != 0)
 					{
 						string ut = "Starting Trinkets: ";
 						trinkets = ut;
-						if (c != 0)
+						if (firstTrinket != 0)
 						{
-							ut = ut + internalItemPool2[c];
+							ut = ut + trinketNames[firstTrinket];
 							trinkets = ut;
-							if (d != 0)
+							if (secondTrinket != 0)
 								trinkets = ut + " and ";
 						}
-						if (d != 0)
-							trinkets = trinkets + internalItemPool2[d];
+						if (secondTrinket != 0)
+							trinkets = trinkets + trinketNames[secondTrinket];
 						trinkets = trinkets + "\r\n\r\n";
 					}
 					switch(HexStringToInt(""+input[12]))
