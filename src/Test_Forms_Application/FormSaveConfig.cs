@@ -236,12 +236,12 @@ namespace Test_Forms_Application
 					dataArray = new ChallengeData[codeArray.Length];
 					for (int i = 0; i < codeArray.Length; i++)
 					{
-						String itemArray = "";
-						String nameArray = itemArray;
-						String hexArray = itemArray;
-						String roomArray = itemArray;
-						String authArray = itemArray;
-						String delimited = itemArray;
+						String items = "";
+						String name = "";
+						String hex = "";
+						String desc = "";
+						String author = "";
+						String version = "";
 						int delimCount = 0;
 						int j = 0;
 						if (codeArray[i].Length > 0)
@@ -258,86 +258,86 @@ namespace Test_Forms_Application
 								{
 									if (c == '\\')
 									{
-										nameArray = nameArray + '\\' + codeArray[i][iterCounter2];
+										name = name + '\\' + codeArray[i][iterCounter2];
 										j++;
 										iterCounter2++;
 									}
 									else
 									{
-										nameArray = nameArray + c;
+										name = name + c;
 									}
 								}
 								else if (delimCount == 1)
 								{
 									if (c == '\\')
 									{
-										authArray = authArray + '\\' + codeArray[i][iterCounter2];
+										author = author + '\\' + codeArray[i][iterCounter2];
 										j++;
 										iterCounter2++;
 									}
 									else
 									{
-										authArray = authArray + c;
+										author = author + c;
 									}
 								}
 								else if (delimCount == 2)
 								{
 									if (c == '\\')
 									{
-										roomArray = roomArray + '\\' + codeArray[i][iterCounter2];
+										desc = desc + '\\' + codeArray[i][iterCounter2];
 										j++;
 										iterCounter2++;
 									}
 									else
 									{
-										roomArray = roomArray + c;
+										desc = desc + c;
 									}
 								}
 								else if (delimCount == 3)
 								{
 									if (c == '\\')
 									{
-										itemArray = itemArray + '\\' + codeArray[i][iterCounter2];
+										items = items + '\\' + codeArray[i][iterCounter2];
 										j++;
 										iterCounter2++;
 									}
 									else
 									{
-										itemArray = itemArray + c;
+										items = items + c;
 									}
 								}
 								else if (delimCount == 4)
 								{
 									if (c == '\\')
 									{
-										hexArray = hexArray + '\\' + codeArray[i][iterCounter2];
+										hex = hex + '\\' + codeArray[i][iterCounter2];
 										j++;
 										iterCounter2++;
 									}
 									else
 									{
-										hexArray = hexArray + c;
+										hex = hex + c;
 									}
 								}
 								else if (delimCount == 5)
 								{
 									if (c == '\\')
 									{
-										delimited = delimited + '\\' + codeArray[i][iterCounter2];
+										version = version + '\\' + codeArray[i][iterCounter2];
 										j++;
 										iterCounter2++;
 									}
 									else
 									{
-										delimited = delimited + c;
+										version = version + c;
 									}
 								}
 								j++;
 								iterCounter2++;
 							} while (j < codeArray[i].Length);
 						}
-						dataArray[i] = new ChallengeData(delimited);
-						String dataName = nameArray;
+						dataArray[i] = new ChallengeData(version);
+						String dataName = name;
 						int nameCounter = 0;
 						int y = 0;
 						if (i > 0)
@@ -347,16 +347,16 @@ namespace Test_Forms_Application
 								if (dataArray[y].name == dataName)
 								{
 									nameCounter++;
-									dataName = nameArray + " (" + nameCounter + ")";
+									dataName = name + " (" + nameCounter + ")";
 								}
 								y++;
 							} while (y < i);
 						}
 						dataArray[i].inputName(dataName);
-						dataArray[i].inputAuthor(authArray);
-						dataArray[i].inputDesc(roomArray);
-						dataArray[i].inputItems(itemArray);
-						dataArray[i].inputHex(hexArray);
+						dataArray[i].inputAuthor(author);
+						dataArray[i].inputDesc(desc);
+						dataArray[i].inputItems(items);
+						dataArray[i].inputHex(hex);
 					}
 					updateCodeList();
 				}
@@ -458,12 +458,12 @@ namespace Test_Forms_Application
 				MessageBox.Show("Please enter a code in the text box at the bottom of this window if you would like to add a code.", "Error");
 				return;
 			}
-			String itemArray = "";
-            String nameArray = itemArray;
-            String hexArray = itemArray;
-            String roomArray = itemArray;
-			String authArray = itemArray;
-			String delimited = itemArray;
+			String items = "";
+            String name = "";
+            String hex = "";
+            String desc = "";
+			String author = "";
+			String version = "";
 			int delimCount = 0;
             int j = 0;
 			if (textBox1.Text.Length > 0)
@@ -480,90 +480,90 @@ namespace Test_Forms_Application
 					{
 						if (c == '\\')
 						{
-							nameArray = nameArray + '\\' + textBox1.Text[iterCounter2];
+							name = name + '\\' + textBox1.Text[iterCounter2];
 							j++;
 							iterCounter2++;
 						}
 						else
 						{
-							nameArray = nameArray + c;
+							name = name + c;
 						}
 					}
 					else if (delimCount == 1)
 					{
 						if (c == '\\')
 						{
-							authArray = authArray + '\\' + textBox1.Text[iterCounter2];
+							author = author + '\\' + textBox1.Text[iterCounter2];
 							j++;
 							iterCounter2++;
 						}
 						else
 						{
-							authArray = authArray + c;
+							author = author + c;
 						}
 					}
 					else if (delimCount == 2)
 					{
 						if (c == '\\')
 						{
-							roomArray = roomArray + '\\' + textBox1.Text[iterCounter2];
+							desc = desc + '\\' + textBox1.Text[iterCounter2];
 							j++;
 							iterCounter2++;
 						}
 						else
 						{
-							roomArray = roomArray + c;
+							desc = desc + c;
 						}
 					}
 					else if (delimCount == 3)
 					{
 						if (c == '\\')
 						{
-							itemArray = itemArray + '\\' + textBox1.Text[iterCounter2];
+							items = items + '\\' + textBox1.Text[iterCounter2];
 							j++;
 							iterCounter2++;
 						}
 						else
 						{
-							itemArray = itemArray + c;
+							items = items + c;
 						}
 					}
 					else if (delimCount == 4)
 					{
 						if (c == '\\')
 						{
-							hexArray = hexArray + '\\' + textBox1.Text[iterCounter2];
+							hex = hex + '\\' + textBox1.Text[iterCounter2];
 							j++;
 							iterCounter2++;
 						}
 						else
 						{
-							hexArray = hexArray + c;
+							hex = hex + c;
 						}
 					}
 					else if (delimCount == 5)
 					{
 						if (c == '\\')
 						{
-							delimited = delimited + '\\' + textBox1.Text[iterCounter2];
+							version = version + '\\' + textBox1.Text[iterCounter2];
 							j++;
 							iterCounter2++;
 						}
 						else
 						{
-							delimited = delimited + c;
+							version = version + c;
 						}
 					}
 					j++;
 					iterCounter2++;
 				} while (j < textBox1.Text.Length);
 			}
-			ChallengeData data = new ChallengeData(delimited);
-			data.inputName(nameArray);
-			data.inputAuthor(authArray);
-			data.inputDesc(roomArray);
-			data.inputItems(itemArray);
-			data.inputHex(hexArray);
+			ChallengeData data = new ChallengeData(version);
+			data.inputName(name);
+			data.inputAuthor(author);
+			data.inputDesc(desc);
+			data.inputItems(items);
+			data.inputHex(hex);
 			if (!(data.listOfItems == "Error\r\n\r\n") && !(data.character == "Error\r\n\r\n") || MessageBox.Show("This challenge code did not pass validation and has errors. Are you sure you still want to add the code?", "Warning", MessageBoxButtons.YesNo) == DialogResult.Yes)
 			{
 				try
@@ -611,13 +611,12 @@ namespace Test_Forms_Application
 				int i2 = 0;
 				while (i2 < codeArray.Length)
 				{
-					String topArray = "";
-					nameArray = topArray;
-					hexArray = topArray;
-					roomArray = topArray;
-					itemArray = topArray;
-					authArray = topArray;
-					delimited = topArray;
+					name = "";
+					hex = "";
+					desc = "";
+					items = "";
+					author = "";
+					version = "";
 					delimCount = 0;
 					j = 0;
 					if (codeArray[i2].Length > 0)
@@ -634,86 +633,86 @@ namespace Test_Forms_Application
 							{
 								if (c == '\\')
 								{
-									nameArray = nameArray + '\\' + codeArray[i2][x];
+									name = name + '\\' + codeArray[i2][x];
 									j++;
 									x++;
 								}
 								else
 								{
-									nameArray = nameArray + c;
+									name = name + c;
 								}
 							}
 							else if (delimCount == 1)
 							{
 								if (c == '\\')
 								{
-									authArray = authArray + '\\' + codeArray[i2][x];
+									author = author + '\\' + codeArray[i2][x];
 									j++;
 									x++;
 								}
 								else
 								{
-									authArray = authArray + c;
+									author = author + c;
 								}
 							}
 							else if (delimCount == 2)
 							{
 								if (c == '\\')
 								{
-									roomArray = roomArray + '\\' + codeArray[i2][x];
+									desc = desc + '\\' + codeArray[i2][x];
 									j++;
 									x++;
 								}
 								else
 								{
-									roomArray = roomArray + c;
+									desc = desc + c;
 								}
 							}
 							else if (delimCount == 3)
 							{
 								if (c == '\\')
 								{
-									itemArray = itemArray + '\\' + codeArray[i2][x];
+									items = items + '\\' + codeArray[i2][x];
 									j++;
 									x++;
 								}
 								else
 								{
-									itemArray = itemArray + c;
+									items = items + c;
 								}
 							}
 							else if (delimCount == 4)
 							{
 								if (c == '\\')
 								{
-									hexArray = hexArray + '\\' + codeArray[i2][x];
+									hex = hex + '\\' + codeArray[i2][x];
 									j++;
 									x++;
 								}
 								else
 								{
-									hexArray = hexArray + c;
+									hex = hex + c;
 								}
 							}
 							else if (delimCount == 5)
 							{
 								if (c == '\\')
 								{
-									delimited = delimited + '\\' + codeArray[i2][x];
+									version = version + '\\' + codeArray[i2][x];
 									j++;
 									x++;
 								}
 								else
 								{
-									delimited = delimited + c;
+									version = version + c;
 								}
 							}
 							j++;
 							x++;
 						} while (j < codeArray[i2].Length);
 					}
-					dataArray[i2] = new ChallengeData(delimited);
-					String dataName = nameArray;
+					dataArray[i2] = new ChallengeData(version);
+					String dataName = name;
 					int nameCounter = 0;
 					int k = 0;
 					if (i2 > 0)
@@ -723,16 +722,16 @@ namespace Test_Forms_Application
 							if (dataArray[k].name == dataName)
 							{
 								nameCounter++;
-								dataName = nameArray + " (" + nameCounter + ")";
+								dataName = name + " (" + nameCounter + ")";
 							}
 							k++;
 						} while (k < i2);
 					}
 					dataArray[i2].inputName(dataName);
-					dataArray[i2].inputAuthor(authArray);
-					dataArray[i2].inputDesc(roomArray);
-					dataArray[i2].inputItems(itemArray);
-					dataArray[i2].inputHex(hexArray);
+					dataArray[i2].inputAuthor(author);
+					dataArray[i2].inputDesc(desc);
+					dataArray[i2].inputItems(items);
+					dataArray[i2].inputHex(hex);
 					i2++;
 				}
 				updateCodeList();
@@ -798,12 +797,12 @@ namespace Test_Forms_Application
 			dataArray = new ChallengeData[codeArray.Length];
 			for (int i = 0; i < codeArray.Length; i++)
 			{
-				String itemArray = "";
-				String nameArray = itemArray;
-				String hexArray = itemArray;
-				String roomArray = itemArray;
-				String authArray = itemArray;
-				String delimited = itemArray;
+				String items = "";
+				String name = "";
+				String hex = "";
+				String desc = "";
+				String author = "";
+				String version = "";
 				int delimCount = 0;
 				int k = 0;
 				if (codeArray[i].Length > 0)
@@ -820,86 +819,86 @@ namespace Test_Forms_Application
 						{
 							if (c == '\\')
 							{
-								nameArray = nameArray + '\\' + codeArray[i][iterCounter2];
+								name = name + '\\' + codeArray[i][iterCounter2];
 								k++;
 								iterCounter2++;
 							}
 							else
 							{
-								nameArray = nameArray + c;
+								name = name + c;
 							}
 						}
 						else if (delimCount == 1)
 						{
 							if (c == '\\')
 							{
-								authArray = authArray + '\\' + codeArray[i][iterCounter2];
+								author = author + '\\' + codeArray[i][iterCounter2];
 								k++;
 								iterCounter2++;
 							}
 							else
 							{
-								authArray = authArray + c;
+								author = author + c;
 							}
 						}
 						else if (delimCount == 2)
 						{
 							if (c == '\\')
 							{
-								roomArray = roomArray + '\\' + codeArray[i][iterCounter2];
+								desc = desc + '\\' + codeArray[i][iterCounter2];
 								k++;
 								iterCounter2++;
 							}
 							else
 							{
-								roomArray = roomArray + c;
+								desc = desc + c;
 							}
 						}
 						else if (delimCount == 3)
 						{
 							if (c == '\\')
 							{
-								itemArray = itemArray + '\\' + codeArray[i][iterCounter2];
+								items = items + '\\' + codeArray[i][iterCounter2];
 								k++;
 								iterCounter2++;
 							}
 							else
 							{
-								itemArray = itemArray + c;
+								items = items + c;
 							}
 						}
 						else if (delimCount == 4)
 						{
 							if (c == '\\')
 							{
-								hexArray = hexArray + '\\' + codeArray[i][iterCounter2];
+								hex = hex + '\\' + codeArray[i][iterCounter2];
 								k++;
 								iterCounter2++;
 							}
 							else
 							{
-								hexArray = hexArray + c;
+								hex = hex + c;
 							}
 						}
 						else if (delimCount == 5)
 						{
 							if (c == '\\')
 							{
-								delimited = delimited + '\\' + codeArray[i][iterCounter2];
+								version = version + '\\' + codeArray[i][iterCounter2];
 								k++;
 								iterCounter2++;
 							}
 							else
 							{
-								delimited = delimited + c;
+								version = version + c;
 							}
 						}
 						k++;
 						iterCounter2++;
 					} while (k < codeArray[i].Length);
 				}
-				this.dataArray[i] = new ChallengeData(delimited);
-				string dataName = nameArray;
+				this.dataArray[i] = new ChallengeData(version);
+				string dataName = name;
 				int nameCounter = 0;
 				int y = 0;
 				if (i > 0)
@@ -909,16 +908,16 @@ namespace Test_Forms_Application
 						if (this.dataArray[y].name == dataName)
 						{
 							nameCounter++;
-							dataName = nameArray + " (" + nameCounter + ")";
+							dataName = name + " (" + nameCounter + ")";
 						}
 						y++;
 					} while (y < i);
 				}
 				this.dataArray[i].inputName(dataName);
-				this.dataArray[i].inputAuthor(authArray);
-				this.dataArray[i].inputDesc(roomArray);
-				this.dataArray[i].inputItems(itemArray);
-				this.dataArray[i].inputHex(hexArray);
+				this.dataArray[i].inputAuthor(author);
+				this.dataArray[i].inputDesc(desc);
+				this.dataArray[i].inputItems(items);
+				this.dataArray[i].inputHex(hex);
 			}
 			this.updateCodeList();
 		}
