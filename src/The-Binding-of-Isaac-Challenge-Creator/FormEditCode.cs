@@ -194,25 +194,24 @@ namespace Test_Forms_Application
                 int num, i, l;
                 Char c;
                 int o;
-                string name, author = "", desc = "", hex = "", items = "", code = "", directoryname;
+                string name, author = "", desc = "", hex = "", items = "", version = "", path;
                 int p, x;
                 string temptext;
                 int arrLength = 0;
-                StreamReader p2;
-                string[] newstring;
+                StreamReader reader;
                 int arr2len;
                 string textfromfile;
                 
-                directoryname = openFileDialog1.FileName;
-                if (directoryname != null) // Gets the selected file's address. Had issues getting null values so this check is here.
+                path = openFileDialog1.FileName;
+                if (path != null) // Gets the selected file's address. Had issues getting null values so this check is here.
                 {
                     try
                     {
-                        p2 = new StreamReader(directoryname);
+                        reader = new StreamReader(path);
                         codeArray = new string[0];
-                        while (p2.EndOfStream == false)
+                        while (reader.EndOfStream == false)
                         {
-                            textfromfile = p2.ReadLine(); // Reads each of the lines and puts them into their own strings. Ignores blank lines.
+                            textfromfile = reader.ReadLine(); // Reads each of the lines and puts them into their own strings. Ignores blank lines.
                             if (textfromfile != "")
                             {
                                 arr2len = arrLength + 1;
@@ -221,7 +220,7 @@ namespace Test_Forms_Application
                                 arrLength = arr2len;
                             }
                         }
-                        p2.Close();
+                        reader.Close();
                     }
                     catch (Exception err)
                     {
@@ -229,12 +228,11 @@ namespace Test_Forms_Application
                         return;
                     }
 
-                    newstring = codeArray;
-                    dataArray = new ChallengeData[newstring.Length];
-                    for (x = 0; x < newstring.Length; x++) // Decode the codes!
+                    dataArray = new ChallengeData[codeArray.Length];
+                    for (x = 0; x < codeArray.Length; x++) // Decode the codes!
                     {
                         items = "";
-                        code = "";
+                        version = "";
                         author = "";
                         desc = "";
                         hex = "";
@@ -318,19 +316,19 @@ namespace Test_Forms_Application
                             {
                                 if (c == '\\')
                                 {
-                                    code = code + '\\' + codeArray[x][i];
+                                    version = version + '\\' + codeArray[x][i];
                                     l++;
                                     i++;
                                 }
                                 else
                                 {
-                                    code = code + c;
+                                    version = version + c;
                                 }
                             }
                             l++;
                             i++;
                         }
-                        dataArray[x] = new ChallengeData(code); // Constructer will then check for validity.
+                        dataArray[x] = new ChallengeData(version); // Constructer will then check for validity.
                         temptext = name;
                         num = 0;
                         p = 0;
@@ -453,17 +451,17 @@ namespace Test_Forms_Application
 
         private void button4_Click(object sender, EventArgs e)
         {
-            ChallengeData bob;
+            ChallengeData data;
             int b, o;
             char c;
             int p;
-            string code = "";
+            string version = "";
             string name, hex, items, desc, author;
-            author = code;
-            desc = code;
-            items = code;
-            hex = code;
-            name = code;
+            author = "";
+            desc = "";
+            items = "";
+            hex = "";
+            name = "";
             p = 0;
             o = 0;
             b = 1;
@@ -543,28 +541,28 @@ namespace Test_Forms_Application
                 {
                     if (c == '\\')
                     {
-                        code = code + '\\' + textBox1.Text[b];
+                        version = version + '\\' + textBox1.Text[b];
                         o++;
                         b++;
                     }
                     else
                     {
-                        code = code + c;
+                        version = version + c;
                     }
                 }
                 o++;
                 b++;
             }
-            bob = new ChallengeData(code);
-            bob.inputName(name);
-            bob.inputAuthor(author);
-            bob.inputDesc(desc);
-            bob.inputItems(items);
-            bob.inputHex(hex);
-            if (bob.listOfItems != "Error\r\n\r\n" && bob.character != "Error\r\n\r\n") // Check for "Error" to see if everything validated successfully, and if so, displays the information and enables the Edit Button, else displays error message.
+            data = new ChallengeData(version);
+            data.inputName(name);
+            data.inputAuthor(author);
+            data.inputDesc(desc);
+            data.inputItems(items);
+            data.inputHex(hex);
+            if (data.listOfItems != "Error\r\n\r\n" && data.character != "Error\r\n\r\n") // Check for "Error" to see if everything validated successfully, and if so, displays the information and enables the Edit Button, else displays error message.
             {
                 button2.Enabled = true;
-                textBox2.Text = bob.formattedName + bob.author + bob.desc + bob.character + bob.goal + bob.listOfItems + bob.affectedStats + bob.hearts + bob.pocketItems + bob.trinkets + bob.curses + bob.cursesRemoved + bob.rooms + bob.versionText;
+                textBox2.Text = data.formattedName + data.author + data.desc + data.character + data.goal + data.listOfItems + data.affectedStats + data.hearts + data.pocketItems + data.trinkets + data.curses + data.cursesRemoved + data.rooms + data.versionText;
             }
             else
             {
@@ -575,9 +573,9 @@ namespace Test_Forms_Application
 
         private void button2_Click(object sender, EventArgs e) // Creates Form 1, tells Form 1 to fill out its form based on the code in the textbox, shows it and closes this form.
         {
-            var fang = new Form1(lastForm);
-            fang.SetInfoFromCode(textBox1.Text);
-            fang.Show();
+            var editor = new Form1(lastForm);
+            editor.SetInfoFromCode(textBox1.Text);
+            editor.Show();
             WindowSwapPlsNoShow = true;
             this.Close();
         }
