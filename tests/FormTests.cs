@@ -102,6 +102,16 @@ namespace Test_Forms_Application.Tests
                     Assert.StartsWith("Challenge Name: Speed Run\r\n\r\nAuthor: Tester\r\n\r\n", info);
                     Assert.EndsWith("Removed Rooms: Shops, Treasure Rooms\r\n\r\nGenerated in The Binding of Isaac Challenge Creator version 1.1", info);
                     Assert.Equal(SpeedRun, Get<TextBox>(save, "textBox1").Text);
+
+                    // A line ending in a backslash, a suffixed name before its base name, and the same code twice.
+                    File.WriteAllText(path, SpeedRun.Replace("Speed Run", "Speed Run (1)") + "\nBroken\\\n" + SpeedRun + "\n");
+                    Click(save, "button2_Click");
+                    Assert.Equal(4, list.Items.Count);
+                    Assert.StartsWith("Challenge Name: Speed Run (2)\r\n", Get<TextBox>(save, "textBox2").Text);
+                    list.SelectedIndex = 2;
+                    Assert.StartsWith("Challenge Name: Speed Run\r\n", Get<TextBox>(save, "textBox2").Text);
+                    Get<TextBox>(save, "textBox1").Text = "Speed";
+                    Assert.StartsWith("Click \"Validate Code\"", Get<TextBox>(save, "textBox2").Text);
                 }
             }
             finally

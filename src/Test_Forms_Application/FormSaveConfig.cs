@@ -207,7 +207,7 @@ namespace Test_Forms_Application
 				{
 					try
 					{
-						StreamReader sr = new StreamReader(path);
+						using StreamReader sr = new StreamReader(path);
 						codeArray = new string[0];
 						lineCount = 0;
 						while (!sr.EndOfStream)
@@ -258,7 +258,7 @@ namespace Test_Forms_Application
 								{
 									if (c == '\\')
 									{
-										name = name + '\\' + codeArray[i][iterCounter2];
+										name = name + '\\' + (iterCounter2 < codeArray[i].Length ? codeArray[i][iterCounter2].ToString() : "");
 										j++;
 										iterCounter2++;
 									}
@@ -271,7 +271,7 @@ namespace Test_Forms_Application
 								{
 									if (c == '\\')
 									{
-										author = author + '\\' + codeArray[i][iterCounter2];
+										author = author + '\\' + (iterCounter2 < codeArray[i].Length ? codeArray[i][iterCounter2].ToString() : "");
 										j++;
 										iterCounter2++;
 									}
@@ -284,7 +284,7 @@ namespace Test_Forms_Application
 								{
 									if (c == '\\')
 									{
-										desc = desc + '\\' + codeArray[i][iterCounter2];
+										desc = desc + '\\' + (iterCounter2 < codeArray[i].Length ? codeArray[i][iterCounter2].ToString() : "");
 										j++;
 										iterCounter2++;
 									}
@@ -297,7 +297,7 @@ namespace Test_Forms_Application
 								{
 									if (c == '\\')
 									{
-										items = items + '\\' + codeArray[i][iterCounter2];
+										items = items + '\\' + (iterCounter2 < codeArray[i].Length ? codeArray[i][iterCounter2].ToString() : "");
 										j++;
 										iterCounter2++;
 									}
@@ -310,7 +310,7 @@ namespace Test_Forms_Application
 								{
 									if (c == '\\')
 									{
-										hex = hex + '\\' + codeArray[i][iterCounter2];
+										hex = hex + '\\' + (iterCounter2 < codeArray[i].Length ? codeArray[i][iterCounter2].ToString() : "");
 										j++;
 										iterCounter2++;
 									}
@@ -323,7 +323,7 @@ namespace Test_Forms_Application
 								{
 									if (c == '\\')
 									{
-										version = version + '\\' + codeArray[i][iterCounter2];
+										version = version + '\\' + (iterCounter2 < codeArray[i].Length ? codeArray[i][iterCounter2].ToString() : "");
 										j++;
 										iterCounter2++;
 									}
@@ -348,6 +348,7 @@ namespace Test_Forms_Application
 								{
 									nameCounter++;
 									dataName = name + " (" + nameCounter + ")";
+									y = -1;
 								}
 								y++;
 							} while (y < i);
@@ -422,6 +423,7 @@ namespace Test_Forms_Application
 						j.curses + j.cursesRemoved + j.rooms + j.versionText;
 					IPurposefullyChangedTheTextPleaseDont = true;
 					this.textBox1.Text = codeArray[i];
+					IPurposefullyChangedTheTextPleaseDont = false;
 				}
 			}
 			else
@@ -480,7 +482,7 @@ namespace Test_Forms_Application
 					{
 						if (c == '\\')
 						{
-							name = name + '\\' + textBox1.Text[iterCounter2];
+							name = name + '\\' + (iterCounter2 < textBox1.Text.Length ? textBox1.Text[iterCounter2].ToString() : "");
 							j++;
 							iterCounter2++;
 						}
@@ -493,7 +495,7 @@ namespace Test_Forms_Application
 					{
 						if (c == '\\')
 						{
-							author = author + '\\' + textBox1.Text[iterCounter2];
+							author = author + '\\' + (iterCounter2 < textBox1.Text.Length ? textBox1.Text[iterCounter2].ToString() : "");
 							j++;
 							iterCounter2++;
 						}
@@ -506,7 +508,7 @@ namespace Test_Forms_Application
 					{
 						if (c == '\\')
 						{
-							desc = desc + '\\' + textBox1.Text[iterCounter2];
+							desc = desc + '\\' + (iterCounter2 < textBox1.Text.Length ? textBox1.Text[iterCounter2].ToString() : "");
 							j++;
 							iterCounter2++;
 						}
@@ -519,7 +521,7 @@ namespace Test_Forms_Application
 					{
 						if (c == '\\')
 						{
-							items = items + '\\' + textBox1.Text[iterCounter2];
+							items = items + '\\' + (iterCounter2 < textBox1.Text.Length ? textBox1.Text[iterCounter2].ToString() : "");
 							j++;
 							iterCounter2++;
 						}
@@ -532,7 +534,7 @@ namespace Test_Forms_Application
 					{
 						if (c == '\\')
 						{
-							hex = hex + '\\' + textBox1.Text[iterCounter2];
+							hex = hex + '\\' + (iterCounter2 < textBox1.Text.Length ? textBox1.Text[iterCounter2].ToString() : "");
 							j++;
 							iterCounter2++;
 						}
@@ -545,7 +547,7 @@ namespace Test_Forms_Application
 					{
 						if (c == '\\')
 						{
-							version = version + '\\' + textBox1.Text[iterCounter2];
+							version = version + '\\' + (iterCounter2 < textBox1.Text.Length ? textBox1.Text[iterCounter2].ToString() : "");
 							j++;
 							iterCounter2++;
 						}
@@ -568,7 +570,7 @@ namespace Test_Forms_Application
 			{
 				try
 				{
-					StreamWriter sw = new StreamWriter(openFileDialog1.FileName, true);
+					using StreamWriter sw = new StreamWriter(openFileDialog1.FileName, true);
 					sw.WriteLine(textBox1.Text);
 					sw.Close();
 				}
@@ -583,7 +585,7 @@ namespace Test_Forms_Application
 				string tempLine;
 				try
 				{
-					StreamReader sr = new StreamReader(openFileDialog1.FileName);
+					using StreamReader sr = new StreamReader(openFileDialog1.FileName);
 					codeArray = new string[0];
 					int lineCount = 0;
 					while (!sr.EndOfStream)
@@ -633,7 +635,7 @@ namespace Test_Forms_Application
 							{
 								if (c == '\\')
 								{
-									name = name + '\\' + codeArray[i2][x];
+									name = name + '\\' + (x < codeArray[i2].Length ? codeArray[i2][x].ToString() : "");
 									j++;
 									x++;
 								}
@@ -646,7 +648,7 @@ namespace Test_Forms_Application
 							{
 								if (c == '\\')
 								{
-									author = author + '\\' + codeArray[i2][x];
+									author = author + '\\' + (x < codeArray[i2].Length ? codeArray[i2][x].ToString() : "");
 									j++;
 									x++;
 								}
@@ -659,7 +661,7 @@ namespace Test_Forms_Application
 							{
 								if (c == '\\')
 								{
-									desc = desc + '\\' + codeArray[i2][x];
+									desc = desc + '\\' + (x < codeArray[i2].Length ? codeArray[i2][x].ToString() : "");
 									j++;
 									x++;
 								}
@@ -672,7 +674,7 @@ namespace Test_Forms_Application
 							{
 								if (c == '\\')
 								{
-									items = items + '\\' + codeArray[i2][x];
+									items = items + '\\' + (x < codeArray[i2].Length ? codeArray[i2][x].ToString() : "");
 									j++;
 									x++;
 								}
@@ -685,7 +687,7 @@ namespace Test_Forms_Application
 							{
 								if (c == '\\')
 								{
-									hex = hex + '\\' + codeArray[i2][x];
+									hex = hex + '\\' + (x < codeArray[i2].Length ? codeArray[i2][x].ToString() : "");
 									j++;
 									x++;
 								}
@@ -698,7 +700,7 @@ namespace Test_Forms_Application
 							{
 								if (c == '\\')
 								{
-									version = version + '\\' + codeArray[i2][x];
+									version = version + '\\' + (x < codeArray[i2].Length ? codeArray[i2][x].ToString() : "");
 									j++;
 									x++;
 								}
@@ -723,6 +725,7 @@ namespace Test_Forms_Application
 							{
 								nameCounter++;
 								dataName = name + " (" + nameCounter + ")";
+								k = -1;
 							}
 							k++;
 						} while (k < i2);
@@ -750,7 +753,7 @@ namespace Test_Forms_Application
 				return;
 			try
 			{
-				StreamWriter sw = new StreamWriter(openFileDialog1.FileName, false);
+				using StreamWriter sw = new StreamWriter(openFileDialog1.FileName, false);
 				for (int i = 0; i < this.codeArray.Length; i = i + 1)
 				{
 					if (i != listBox1.SelectedIndex)
@@ -771,7 +774,7 @@ namespace Test_Forms_Application
 			string tempLine;
 			try
 			{
-				StreamReader sr = new StreamReader(openFileDialog1.FileName);
+				using StreamReader sr = new StreamReader(openFileDialog1.FileName);
 				codeArray = new string[0];
 				int lineCount = 0;
 				while (!sr.EndOfStream)
@@ -819,7 +822,7 @@ namespace Test_Forms_Application
 						{
 							if (c == '\\')
 							{
-								name = name + '\\' + codeArray[i][iterCounter2];
+								name = name + '\\' + (iterCounter2 < codeArray[i].Length ? codeArray[i][iterCounter2].ToString() : "");
 								k++;
 								iterCounter2++;
 							}
@@ -832,7 +835,7 @@ namespace Test_Forms_Application
 						{
 							if (c == '\\')
 							{
-								author = author + '\\' + codeArray[i][iterCounter2];
+								author = author + '\\' + (iterCounter2 < codeArray[i].Length ? codeArray[i][iterCounter2].ToString() : "");
 								k++;
 								iterCounter2++;
 							}
@@ -845,7 +848,7 @@ namespace Test_Forms_Application
 						{
 							if (c == '\\')
 							{
-								desc = desc + '\\' + codeArray[i][iterCounter2];
+								desc = desc + '\\' + (iterCounter2 < codeArray[i].Length ? codeArray[i][iterCounter2].ToString() : "");
 								k++;
 								iterCounter2++;
 							}
@@ -858,7 +861,7 @@ namespace Test_Forms_Application
 						{
 							if (c == '\\')
 							{
-								items = items + '\\' + codeArray[i][iterCounter2];
+								items = items + '\\' + (iterCounter2 < codeArray[i].Length ? codeArray[i][iterCounter2].ToString() : "");
 								k++;
 								iterCounter2++;
 							}
@@ -871,7 +874,7 @@ namespace Test_Forms_Application
 						{
 							if (c == '\\')
 							{
-								hex = hex + '\\' + codeArray[i][iterCounter2];
+								hex = hex + '\\' + (iterCounter2 < codeArray[i].Length ? codeArray[i][iterCounter2].ToString() : "");
 								k++;
 								iterCounter2++;
 							}
@@ -884,7 +887,7 @@ namespace Test_Forms_Application
 						{
 							if (c == '\\')
 							{
-								version = version + '\\' + codeArray[i][iterCounter2];
+								version = version + '\\' + (iterCounter2 < codeArray[i].Length ? codeArray[i][iterCounter2].ToString() : "");
 								k++;
 								iterCounter2++;
 							}
@@ -909,6 +912,7 @@ namespace Test_Forms_Application
 						{
 							nameCounter++;
 							dataName = name + " (" + nameCounter + ")";
+							y = -1;
 						}
 						y++;
 					} while (y < i);
