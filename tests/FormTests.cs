@@ -130,6 +130,8 @@ namespace Test_Forms_Application.Tests
 
             Assert.Equal(Failed, Validate(SpeedRun.Replace(":1.1", ":2.0"), out editable));
             Assert.False(editable);
+            Assert.Equal(Failed, Validate("Speed Run:Tester\\", out editable));
+            Assert.False(editable);
         }
 
         [Fact]

@@ -198,7 +198,6 @@ namespace Test_Forms_Application
                 int p, x;
                 string temptext;
                 int arrLength = 0;
-                StreamReader reader;
                 int arr2len;
                 string textfromfile;
                 
@@ -207,7 +206,7 @@ namespace Test_Forms_Application
                 {
                     try
                     {
-                        reader = new StreamReader(path);
+                        using StreamReader reader = new StreamReader(path);
                         codeArray = new string[0];
                         while (reader.EndOfStream == false)
                         {
@@ -251,7 +250,7 @@ namespace Test_Forms_Application
                             {
                                 if (c == '\\') // If there's a backslash, the next character cannot be processed. So, fill it with the next character and move on!
                                 {
-                                    name = name + '\\' + codeArray[x][i];
+                                    name = name + '\\' + (i < codeArray[x].Length ? codeArray[x][i].ToString() : "");
                                     l++;
                                     i++;
                                 }
@@ -264,7 +263,7 @@ namespace Test_Forms_Application
                             {
                                 if (c == '\\')
                                 {
-                                    author = author + '\\' + codeArray[x][i];
+                                    author = author + '\\' + (i < codeArray[x].Length ? codeArray[x][i].ToString() : "");
                                     l++;
                                     i++;
                                 }
@@ -277,7 +276,7 @@ namespace Test_Forms_Application
                             {
                                 if (c == '\\')
                                 {
-                                    desc = desc + '\\' + codeArray[x][i];
+                                    desc = desc + '\\' + (i < codeArray[x].Length ? codeArray[x][i].ToString() : "");
                                     l++;
                                     i++;
                                 }
@@ -290,7 +289,7 @@ namespace Test_Forms_Application
                             {
                                 if (c == '\\')
                                 {
-                                    items = items + '\\' + codeArray[x][i];
+                                    items = items + '\\' + (i < codeArray[x].Length ? codeArray[x][i].ToString() : "");
                                     l++;
                                     i++;
                                 }
@@ -303,7 +302,7 @@ namespace Test_Forms_Application
                             {
                                 if (c == '\\')
                                 {
-                                    hex = hex + '\\' + codeArray[x][i];
+                                    hex = hex + '\\' + (i < codeArray[x].Length ? codeArray[x][i].ToString() : "");
                                     l++;
                                     i++;
                                 }
@@ -316,7 +315,7 @@ namespace Test_Forms_Application
                             {
                                 if (c == '\\')
                                 {
-                                    version = version + '\\' + codeArray[x][i];
+                                    version = version + '\\' + (i < codeArray[x].Length ? codeArray[x][i].ToString() : "");
                                     l++;
                                     i++;
                                 }
@@ -338,6 +337,7 @@ namespace Test_Forms_Application
                             {
                                 num++;
                                 temptext = name + " (" + num + ")";
+                                p = -1; // The new name may match one that was already checked, so check them all again.
                             }
                             p++;
                         }
@@ -418,6 +418,7 @@ namespace Test_Forms_Application
                 textBox2.Text = data.formattedName + data.author + data.desc + data.character + data.goal + data.listOfItems + data.affectedStats + data.hearts + data.pocketItems + data.trinkets + data.curses + data.cursesRemoved + data.rooms + data.versionText;
                 IPurposefullyChangedTheTextPleaseDont = true;
                 textBox1.Text = codeArray[i];
+                IPurposefullyChangedTheTextPleaseDont = false; // The text may already have been this code, and then TextChanged did not clear it.
             }
         }
 
@@ -476,7 +477,7 @@ namespace Test_Forms_Application
                 {
                     if (c == '\\')
                     {
-                        name = name + '\\' + textBox1.Text[b];
+                        name = name + '\\' + (b < textBox1.Text.Length ? textBox1.Text[b].ToString() : "");
                         o++;
                         b++;
                     }
@@ -489,7 +490,7 @@ namespace Test_Forms_Application
                 {
                     if (c == '\\')
                     {
-                        author = author + '\\' + textBox1.Text[b];
+                        author = author + '\\' + (b < textBox1.Text.Length ? textBox1.Text[b].ToString() : "");
                         o++;
                         b++;
                     }
@@ -502,7 +503,7 @@ namespace Test_Forms_Application
                 {
                     if (c == '\\')
                     {
-                        desc = desc + '\\' + textBox1.Text[b];
+                        desc = desc + '\\' + (b < textBox1.Text.Length ? textBox1.Text[b].ToString() : "");
                         o++;
                         b++;
                     }
@@ -515,7 +516,7 @@ namespace Test_Forms_Application
                 {
                     if (c == '\\')
                     {
-                        items = items + '\\' + textBox1.Text[b];
+                        items = items + '\\' + (b < textBox1.Text.Length ? textBox1.Text[b].ToString() : "");
                         o++;
                         b++;
                     }
@@ -528,7 +529,7 @@ namespace Test_Forms_Application
                 {
                     if (c == '\\')
                     {
-                        hex = hex + '\\' + textBox1.Text[b];
+                        hex = hex + '\\' + (b < textBox1.Text.Length ? textBox1.Text[b].ToString() : "");
                         o++;
                         b++;
                     }
@@ -541,7 +542,7 @@ namespace Test_Forms_Application
                 {
                     if (c == '\\')
                     {
-                        version = version + '\\' + textBox1.Text[b];
+                        version = version + '\\' + (b < textBox1.Text.Length ? textBox1.Text[b].ToString() : "");
                         o++;
                         b++;
                     }
